@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using System.Configuration;
+using System.Text;
+using Alnelia.Framework.WebApiClient;
+namespace Alnelia.Framework.Sms
+{
+    public class SmsHelper
+    {
+        /// <summary>
+        /// Credentials are read once when the class is first used; later config changes need a
+        /// restart.
+        /// </summary>
+        private static readonly string userName = System.Configuration.ConfigurationManager.AppSettings["SmsUsername"];
+        private static readonly string password = System.Configuration.ConfigurationManager.AppSettings["SmsPassword"];
+
+        public static bool SendMessage(string phone, string message)
+        {
+            var url = System.Configuration.ConfigurationManager.AppSettings["SmsServer"];
+            var parameters = new Dictionary<string, string>();
+            parameters.Add("action", "send");
+            parameters.Add("account", userName);
+            parameters.Add("password", password);
+            parameters.Add("mobile", phone);
+            parameters.Add("content", message);
+            parameters.Add("sendTime", "");
+
+            // The server reply is read but not checked, so this returns true whenever the post
+            // does not throw.
+            var result = WebApiClientManager.Post(url, parameters, Encoding.UTF8, MediaType.Json);
+            
+            return true;
+        }
+    }
+}

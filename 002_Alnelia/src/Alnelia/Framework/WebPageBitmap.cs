@@ -1,0 +1,90 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+
+namespace Alnelia.Framework
+{
+    /// <summary>
+    /// Loads a page in an off-screen WebBrowser control and paints it into a bitmap, so it must run
+    /// on a thread that can host Windows Forms controls.
+    /// </summary>
+    class WebPageBitmap
+    {
+        private WebBrowser MyBrowser;
+        private string URL;
+        private int Height;
+        private int Width;
+
+        public WebPageBitmap(string url, int width, int height)
+        {
+            Height = height;
+            Width = width;
+            URL = url;
+
+            MyBrowser = new WebBrowser();
+            MyBrowser.ScrollBarsEnabled = false;
+            MyBrowser.WebBrowserShortcutsEnabled = false;
+            MyBrowser.ObjectForScripting = false;
+
+            MyBrowser.Size = new Size(Width, Height);
+        }
+
+        public void GetIt()
+        {
+            MyBrowser.Navigate(URL);
+            // Blocks until the page reports Complete, pumping the message loop so navigation can
+            // progress; a page that never completes keeps this loop spinning forever.
+            while (MyBrowser.ReadyState != WebBrowserReadyState.Complete)
+            {
+                Application.DoEvents();
+            }
+        }
+
+        /// <summary>
+        /// The page is captured at Width x Height and then stretched to twidth x theight, e.g.
+        /// 1024x768 drawn into 256x192 is a quarter scale.
+        /// </summary>
+        public Bitmap DrawBitmap(int theight, int twidth)
+        {
+            System.Drawing.Bitmap b = new Bitmap(Width, Height);
+
+            Rectangle r = new Rectangle(0, 0, Width, Height);
+
+            MyBrowser.DrawToBitmap(b, r);
+
+            Image i1 = (Image)b;
+            Image i2 = (Image)new Bitmap(twidth, theight, i1.PixelFormat);
+
+            Graphics g = Graphics.FromImage(i2);
+
+            g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed;
+            g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
+            g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBilinear;
+
+            Rectangle r2 = new Rectangle(0, 0, twidth, theight);
+
+            g.DrawImage(i1, r2);
+
+            try
+            {
+                return (Bitmap)i2;
+            }
+            catch (Exception ex)
+            {
+                Console.WriteLine(ex.Message);
+                return null;
+            }
+            finally
+            {
+                // The browser is disposed here, so DrawBitmap can run only once per instance and
+                // GetIt cannot be called after it.
+                i1.Dispose();
+                i1 = null;
+
+                MyBrowser.Dispose();
+                MyBrowser = null;
+            }
+        }
+
+    }
+}

@@ -1,0 +1,8 @@
+using Alnelia.Framework;
+
+namespace Alnelia.ServerSide.BLL
+{
+    public class JobOpenHeadhunterBLL
+    {
+    }
+}
