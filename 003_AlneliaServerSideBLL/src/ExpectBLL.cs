@@ -47,19 +47,19 @@ namespace Alnelia.ServerSide.BLL
 
         /// <summary>
         /// Builds the full Expect for a user. The city, industry and job type readers return ids
-        /// and fill in the matching names through the ref argument.
+        /// and fill in the matching names through the out argument.
         /// </summary>
         public Expect GetUserExpect(int userInfoId)
         {
             Expect expect = new Expect() { UserInfoId = userInfoId };
             string expectCityNames = string.Empty;
-            expect.ExpectCityIds = expectCityDal.GetExpectCitys(userInfoId, ref expectCityNames);
+            expect.ExpectCityIds = expectCityDal.GetExpectCitys(userInfoId, out expectCityNames);
             expect.ExpectCityNames = expectCityNames;
             string expectIndustryNames = string.Empty;
-            expect.ExpectIndustryIds = expIndDal.GetExpectIndustrys(userInfoId, ref expectIndustryNames);
+            expect.ExpectIndustryIds = expIndDal.GetExpectIndustrys(userInfoId, out expectIndustryNames);
             expect.ExpectIndustryNames = expectIndustryNames;
             string expectJobTypeNames = string.Empty;
-            expect.ExpectJobTypeIds = expJobTypeDal.GetExpectJobTypes(userInfoId, ref expectJobTypeNames);
+            expect.ExpectJobTypeIds = expJobTypeDal.GetExpectJobTypes(userInfoId, out expectJobTypeNames);
             expect.ExpectJobTypeNames = expectJobTypeNames;
             expect.ExpectSalarys = expSalaryDal.GetExpectSalarys(userInfoId);
             expect.ExpectSkills = expSkillDal.GetExpectSkills(userInfoId);

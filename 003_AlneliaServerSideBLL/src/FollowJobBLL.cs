@@ -1,3 +1,4 @@
+using Alnelia.Framework;
 using Alnelia.ServerSide.Model;
 using System;
 

@@ -146,15 +146,15 @@ namespace Alnelia.ServerSide.BLL
             result.JobType = userJobdal.GetUserJopType(result.UserInfoId);
 
             string expectCityNames = string.Empty;
-            result.ExpectCityIds = expectCityDal.GetExpectCitys(userInfoId,ref expectCityNames);
+            result.ExpectCityIds = expectCityDal.GetExpectCitys(userInfoId,out expectCityNames);
             result.ExpectCityNames = expectCityNames;
 
             string expectIndustryNames = string.Empty;
-            result.ExpectIndustryIds = expIndDal.GetExpectIndustrys(userInfoId,ref expectIndustryNames);
+            result.ExpectIndustryIds = expIndDal.GetExpectIndustrys(userInfoId,out expectIndustryNames);
             result.ExpectIndustryNames = expectIndustryNames;
 
             string expectJobTypeNames = string.Empty;
-            result.ExpectJobTypeIds = expJobTypeDal.GetExpectJobTypes(userInfoId, ref expectJobTypeNames);
+            result.ExpectJobTypeIds = expJobTypeDal.GetExpectJobTypes(userInfoId, out expectJobTypeNames);
             result.ExpectJobTypeNames = expectJobTypeNames;
 
             result.ExpectSalarys = expSalaryDal.GetExpectSalarys(userInfoId);

@@ -9,7 +9,7 @@ namespace Alnelia.Framework
     /// Thin wrappers over SqlCommand that open the connection if needed and detach parameters after
     /// running.
     /// </summary>
-    public class SqlHelper
+    public static class SqlHelper
     {
         /// <summary>
         /// Synchronized so concurrent requests can cache and read parameter sets without corrupting
@@ -216,7 +216,7 @@ namespace Alnelia.Framework
         /// <summary>
         /// 判断是否存在某表的某个字段
         /// </summary>
-        public static bool ExistsColumn(SqlDataReader dr, string columnName)
+        public static bool ExistsColumn(this SqlDataReader dr, string columnName)
         {
             // Single quotes are doubled so the name stays a literal inside the RowFilter
             // expression; null is treated as an empty name.
