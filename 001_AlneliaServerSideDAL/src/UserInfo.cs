@@ -395,7 +395,7 @@ namespace Alnelia.ServerSide.DAL
 
             StringBuilder strSql = new StringBuilder();
             strSql.Append(" select COUNT(*) from UserInfo as info  ");
-            strSql.Append(" where Exists ( select UserInfoId from UserInfo where info.UserId = @UserId and UserRole = @UserRole and info.IsDel = 0 ) ");
+            strSql.Append(" where Exists ( select UserInfoId from UserInfo where info.UserId = @UserId and info.UserRole = @UserRole and info.IsDel = 0 ) ");
             SqlParameter[] parameters = {
 					new SqlParameter("@UserId", SqlDbType.Int,4),
                     new SqlParameter("@UserRole", SqlDbType.Int,4)			};
@@ -574,12 +574,12 @@ namespace Alnelia.ServerSide.DAL
             }
 
             if (!string.IsNullOrEmpty(languageIds)) {
-                filterSQL += string.Format(" and uc.CityId in ({0})", ToIdList(languageIds));
+                filterSQL += string.Format(" and el.LanguageId in ({0})", ToIdList(languageIds));
             }
             // 构建分页语句
             StringBuilder builder = new StringBuilder();
             builder.AppendFormat(@"select * from ( SELECT u.UserId,ROW_NUMBER() OVER (order by u.ModifyTime desc) as ROW 
-            {0} group by u.UserId,u.ModifyTime ) T Where ROW BETWEEN {1} and {2};select  COUNT(0) {0}", filterSQL, (pageIndex - 1) * pageSize + 1, pageIndex * pageSize);
+            {0} group by u.UserId,u.ModifyTime ) T Where ROW BETWEEN {1} and {2};select  COUNT(distinct u.UserId) {0}", filterSQL, (pageIndex - 1) * pageSize + 1, pageIndex * pageSize);
 
             using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, builder.ToString(), null))
             {

@@ -1,4 +1,8 @@
+using System.Data;
+using System.Data.SqlClient;
 using System.Threading;
+using Alnelia.Framework;
+
 using Alnelia.ServerSide.BLL;
 using Alnelia.ServerSide.Model;
 using Xunit;
@@ -22,6 +26,25 @@ namespace Alnelia.Tests
         public static string Phone()
         {
             return "139" + Unique().ToString("00000000");
+        }
+
+        /// <summary>Lookup rows: the City table has no writer in the code, so the test writes it.</summary>
+        public static void AddCity(int cityId, string name, int parentId = 0, int type = 1)
+        {
+            SqlHelper.ExecuteNonQuery(ServerSide.DAL.ConnectString.Alnelia, CommandType.Text,
+                "insert into City(CityId,Name,ParentId,Type,Level,IsDel) values(@CityId,@Name,@ParentId,@Type,1,0)",
+                new SqlParameter("@CityId", cityId), new SqlParameter("@Name", name),
+                new SqlParameter("@ParentId", parentId), new SqlParameter("@Type", type));
+        }
+
+        public static void AddIndustry(int industryId, string name, int parentId = 0, int orderNo = 1)
+        {
+            new ServerSide.DAL.Industry().Add(new ServerSide.Model.Industry { IndustryId = industryId, IndustryName = name, ParentId = parentId, OrderNo = orderNo });
+        }
+
+        public static void AddJobType(int jobTypeId, string name, int parentId = 0, int orderNo = 1)
+        {
+            new ServerSide.DAL.JobType().Add(new ServerSide.Model.JobType { JobTypeId = jobTypeId, JobTypeName = name, ParentId = parentId, OrderNo = orderNo });
         }
 
         /// <summary>A registered user with a profile in the given role; returns the UserInfoId.</summary>
