@@ -142,6 +142,8 @@ namespace Alnelia.ServerSide.DAL
                 if (int.TryParse(id.Trim(), out value))
                     safeIds.Add(value.ToString());
             }
+            if (safeIds.Count == 0)
+                return list;
             // The digits are inlined with string.Format rather than sent as parameters, because
             // the IN list has a variable length.
             strSql = new StringBuilder(string.Format(strSql.ToString(), string.Join(",", safeIds)));

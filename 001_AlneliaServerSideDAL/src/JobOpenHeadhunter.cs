@@ -22,7 +22,7 @@ namespace Alnelia.ServerSide.DAL
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("Update JobOpenHeadhunter set IsDel=1 ");
-            strSql.Append(" where JobId=@JobId ");
+            strSql.Append(" where JobPositionId=@JobId ");
             SqlParameter[] parameters = {
 					new SqlParameter("@JobId", SqlDbType.Int,4)			};
             parameters[0].Value = jobId;

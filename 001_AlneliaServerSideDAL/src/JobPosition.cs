@@ -223,7 +223,7 @@ namespace Alnelia.ServerSide.DAL
             catch { }
 
 
-            if (dataReader.GetSchemaTable().Columns.Contains("RealName"))
+            if (SqlHelper.ExistsColumn(dataReader, "RealName"))
             {
                 int index = dataReader.GetOrdinal("RealName");
                 if (dataReader.GetValue(index) != DBNull.Value)
@@ -231,7 +231,7 @@ namespace Alnelia.ServerSide.DAL
                     jobPosition.RealName = dataReader.GetString(index);
                 }
             }
-            if (dataReader.GetSchemaTable().Columns.Contains("Position"))
+            if (SqlHelper.ExistsColumn(dataReader, "Position"))
             {
                 int indexPosition = dataReader.GetOrdinal("Position");
                 if (dataReader.GetValue(indexPosition) != DBNull.Value)
@@ -240,7 +240,7 @@ namespace Alnelia.ServerSide.DAL
                 }
             }
 
-            if (dataReader.GetSchemaTable().Columns.Contains("Phone"))
+            if (SqlHelper.ExistsColumn(dataReader, "Phone"))
             {
                 int indexPhone = dataReader.GetOrdinal("Phone");
                 if (dataReader.GetValue(indexPhone) != DBNull.Value)
@@ -248,7 +248,7 @@ namespace Alnelia.ServerSide.DAL
                     jobPosition.Phone = dataReader.GetString(indexPhone);
                 }
             }
-            if (dataReader.GetSchemaTable().Columns.Contains("Email"))
+            if (SqlHelper.ExistsColumn(dataReader, "Email"))
             {
                 int indexEmail = dataReader.GetOrdinal("Email");
                 if (dataReader.GetValue(indexEmail) != DBNull.Value)

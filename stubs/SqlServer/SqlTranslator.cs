@@ -77,6 +77,9 @@ namespace SqlServerStandIn
                     i = Skip(tokens, i, 1);
                     continue;
                 }
+                if (Is(token, "IN") && Next(tokens, i, 1) == "(" && Next(tokens, i, 2) == ")")
+                    // SQLite takes an empty list, SQL Server does not.
+                    throw new InvalidOperationException("Incorrect syntax near ')'.");
                 if (Is(token, "@@IDENTITY"))
                     token = "last_insert_rowid()";
                 else if (Is(token, "SCOPE_IDENTITY") && Next(tokens, i, 1) == "(")

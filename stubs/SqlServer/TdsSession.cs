@@ -61,6 +61,11 @@ namespace SqlServerStandIn
             catch (IOException)
             {
             }
+            catch (Exception ex)
+            {
+                // A request this stand-in can't read ends its connection, not the server.
+                Console.Error.WriteLine(ex);
+            }
             finally
             {
                 if (transaction != 0)
@@ -294,20 +299,22 @@ namespace SqlServerStandIn
         {
             byte done = (byte)(rpc ? 0xFF : 0xFD);
             bool failed = false;
-            foreach (var statement in SqlTranslator.Translate(sql))
+            string current = sql;
+            try
             {
-                try
+                foreach (var statement in SqlTranslator.Translate(sql))
                 {
+                    current = statement.Sql;
                     Run(statement, parameters, done, reply);
                 }
-                catch (Exception ex)
-                {
-                    Console.Error.WriteLine("{0}\n  in: {1}", ex.Message, statement.Sql);
-                    reply.Error(50000, ex.Message);
-                    reply.Done(done, DoneMore | DoneError, 0, 0);
-                    failed = true;
-                    break;
-                }
+            }
+            catch (Exception ex)
+            {
+                // The statement fails with an error the client raises as a SqlException.
+                Console.Error.WriteLine("{0}\n  in: {1}", ex.Message, current);
+                reply.Error(50000, ex.Message);
+                reply.Done(done, DoneMore | DoneError, 0, 0);
+                failed = true;
             }
             if (rpc)
             {

@@ -47,6 +47,32 @@ namespace Alnelia.Tests
             new ServerSide.DAL.JobType().Add(new ServerSide.Model.JobType { JobTypeId = jobTypeId, JobTypeName = name, ParentId = parentId, OrderNo = orderNo });
         }
 
+        /// <summary>
+        /// A talent pool entry carrying the TalentId and CandidateId that the candidate lists join
+        /// on; the LINQ mapping has neither, so the test writes them.
+        /// </summary>
+        public static int NewTalent(int talentId, int candidateId = 0)
+        {
+            int talentPoolId = new TalentPoolBLL().Save(new ServerSide.Model.DTO.TalentDTO { Name = "候选人", AdvisorId = Unique() });
+            SqlHelper.ExecuteNonQuery(ServerSide.DAL.ConnectString.Alnelia, CommandType.Text,
+                "update TalentPool set TalentId=@TalentId, CandidateId=@CandidateId where TalentPoolId=@TalentPoolId",
+                new SqlParameter("@TalentId", talentId), new SqlParameter("@CandidateId", candidateId),
+                new SqlParameter("@TalentPoolId", talentPoolId));
+            return talentPoolId;
+        }
+
+        /// <summary>A company in a new city, and a job of it published by a new headhunter.</summary>
+        public static JobPosition NewJob(string jobName = "销售总监", int salary = 20000)
+        {
+            int city = Unique();
+            AddCity(city, "上海");
+            int userInfoId = NewUserInfo("发布人");
+            int companyId = new CompanyBLL().Add(new Company { CompanyName = "公司" + city, CityId = city });
+            var job = new JobPosition { JobName = jobName, CityId = city, CompanyId = companyId, UserInfoId = userInfoId, Salary = salary, Education = (int)EducationEnum.Master };
+            job.JobId = new JobPositionBLL().Add(job);
+            return job;
+        }
+
         /// <summary>A registered user with a profile in the given role; returns the UserInfoId.</summary>
         public static int NewUserInfo(string realName, string englishName = null, int role = (int)UserRoleType.Headhunter)
         {
