@@ -172,8 +172,6 @@ namespace Alnelia.ServerSide.DAL
 
         /// <summary>
         /// A column that is absent from the reader or NULL leaves the property at its default.
-        /// GetModel does not select PushStatus, so a model it returns carries the default
-        /// PushStatus.
         /// </summary>
         private Model.ExchangeCard FillModel(SqlDataReader dataReader)
         {
@@ -297,7 +295,7 @@ namespace Alnelia.ServerSide.DAL
         {
             Model.ExchangeCard model = null;
             StringBuilder strSql = new StringBuilder();
-            strSql.Append("select ExchangeCardId, IsDel, Originator, Sendee, Type, Status, ExpectPosition, CityId, CreateTime, ModifyTime ,ExpectCompany,ExpectSalary ");
+            strSql.Append("select ExchangeCardId, IsDel, Originator, Sendee, Type, Status, ExpectPosition, CityId, CreateTime, ModifyTime ,ExpectCompany,ExpectSalary,PushStatus ");
             strSql.Append("  from ExchangeCard ");
             // Deleted rows are not returned, so a soft-deleted id gives null just like an unknown
             // id.

@@ -61,6 +61,12 @@ namespace Alnelia.Tests
             return talentPoolId;
         }
 
+        /// <summary>The first column of the first row of a query, for rows no BLL call reads back.</summary>
+        public static int Count(string sql, int id)
+        {
+            return (int)SqlHelper.ExecuteScalar(ServerSide.DAL.ConnectString.Alnelia, CommandType.Text, sql, new SqlParameter("@Id", id));
+        }
+
         /// <summary>A company in a new city, and a job of it published by a new headhunter.</summary>
         public static JobPosition NewJob(string jobName = "销售总监", int salary = 20000)
         {

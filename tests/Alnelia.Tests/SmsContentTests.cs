@@ -27,5 +27,14 @@ namespace Alnelia.Tests
             Assert.NotNull(sent.SendTime);
             Assert.DoesNotContain(bll.GetListByStatus(0), s => s.SmsId == smsId);
         }
+
+        [Fact]
+        public void TheEnglishNameSignsTheInvitationWhenThereIsOne()
+        {
+            int sender = Data.NewUserInfo("李四", "Lee");
+            int smsId = bll.SendAppraiseSms(sender, "王五", "13800000000", 1);
+            Assert.StartsWith("王五，Lee邀请您评价", bll.GetListByStatus(0).Single(s => s.SmsId == smsId).Content);
+            Assert.Equal(0, bll.SendAppraiseSms(-1, "王五", "13800000000", 1));
+        }
     }
 }
