@@ -44,7 +44,7 @@ namespace SqlServerStandIn
 
         private static void Add(List<Statement> result, List<string> tokens)
         {
-            tokens.RemoveAll(t => t.StartsWith("--") || t.StartsWith("/*"));
+            tokens.RemoveAll(t => t.StartsWith("--"));
             string verb = FirstWord(tokens);
             if (verb == null) return;
             var statement = new Statement { Verb = verb.ToUpperInvariant() };
@@ -151,11 +151,6 @@ namespace SqlServerStandIn
                 }
                 else if (c == '-' && i + 1 < sql.Length && sql[i + 1] == '-')
                     while (i < sql.Length && sql[i] != '\n') i++;
-                else if (c == '/' && i + 1 < sql.Length && sql[i + 1] == '*')
-                {
-                    int end = sql.IndexOf("*/", i + 2, StringComparison.Ordinal);
-                    i = end < 0 ? sql.Length : end + 2;
-                }
                 else if (char.IsLetterOrDigit(c) || c == '_' || c == '@' || c == '#')
                     while (i < sql.Length && (char.IsLetterOrDigit(sql[i]) || sql[i] == '_' || sql[i] == '@' || sql[i] == '#' || sql[i] == '$')) i++;
                 else
@@ -176,7 +171,7 @@ namespace SqlServerStandIn
 
         private static string FirstWord(List<string> tokens)
         {
-            return tokens.FirstOrDefault(t => t.Trim().Length > 0 && !t.StartsWith("--") && !t.StartsWith("/*"));
+            return tokens.FirstOrDefault(t => t.Trim().Length > 0 && !t.StartsWith("--"));
         }
 
         /// <summary>The n-th token after i that is not white space.</summary>

@@ -8,7 +8,7 @@ using Mono.Data.Sqlite;
 
 namespace SqlServerStandIn
 {
-    enum ColumnKind { Int, Bit, DateTime, NVarChar, Float, Numeric }
+    enum ColumnKind { Int, Bit, DateTime, NVarChar, Numeric }
 
     class TdsSession
     {
@@ -226,7 +226,7 @@ namespace SqlServerStandIn
             byte type = reader.ReadByte();
             switch (type)
             {
-                case 0x26: case 0x68: case 0x6F: case 0x6D:
+                case 0x26: case 0x68: case 0x6F:
                     {
                         reader.ReadByte();
                         int length = reader.ReadByte();
@@ -237,12 +237,10 @@ namespace SqlServerStandIn
                             return data[0] != 0 ? 1L : 0L;
                         if (type == 0x6F)
                             return ReadDateTime(data).ToString(DateFormat, CultureInfo.InvariantCulture);
-                        if (type == 0x6D)
-                            return length == 8 ? BitConverter.ToDouble(data, 0) : BitConverter.ToSingle(data, 0);
                         return length == 1 ? data[0] : length == 2 ? BitConverter.ToInt16(data, 0)
                             : length == 4 ? BitConverter.ToInt32(data, 0) : BitConverter.ToInt64(data, 0);
                     }
-                case 0xE7: case 0xA7: case 0xEF: case 0xAF:
+                case 0xE7: case 0xA7:
                     {
                         int maxLength = reader.ReadUInt16();
                         Encoding encoding = TextEncoding(type, reader.ReadBytes(5));
@@ -256,7 +254,7 @@ namespace SqlServerStandIn
                         }
                         return data == null ? (object)DBNull.Value : encoding.GetString(data);
                     }
-                case 0x63: case 0x23:
+                case 0x63:
                     {
                         reader.ReadInt32();
                         Encoding encoding = TextEncoding(type, reader.ReadBytes(5));
@@ -281,7 +279,7 @@ namespace SqlServerStandIn
         /// <summary>Unicode types are UTF-16; the others use the code page of their collation.</summary>
         private static Encoding TextEncoding(byte type, byte[] collation)
         {
-            if (type == 0xE7 || type == 0xEF || type == 0x63)
+            if (type == 0xE7 || type == 0x63)
                 return Encoding.Unicode;
             if (collation[4] != 0)
                 return Encoding.GetEncoding(1252);
@@ -390,9 +388,6 @@ namespace SqlServerStandIn
             {
                 object value = row[column];
                 if (value is long || value is int) return ColumnKind.Int;
-                if (value is double) return ColumnKind.Float;
-                if (value is DateTime) return ColumnKind.DateTime;
-                if (value is bool) return ColumnKind.Bit;
                 if (value != null && value != DBNull.Value) return ColumnKind.NVarChar;
             }
             return ColumnKind.NVarChar;
@@ -490,7 +485,6 @@ namespace SqlServerStandIn
                     case ColumnKind.Int: Write(new byte[] { 0x26, 4 }); break;
                     case ColumnKind.Bit: Write(new byte[] { 0x68, 1 }); break;
                     case ColumnKind.DateTime: Write(new byte[] { 0x6F, 8 }); break;
-                    case ColumnKind.Float: Write(new byte[] { 0x6D, 8 }); break;
                     case ColumnKind.Numeric: Write(new byte[] { 0x6A, 17, 38, 0 }); break;
                     default: Write(new byte[] { 0xE7, 0x40, 0x1F }); Write(collation); break;
                 }
@@ -513,10 +507,6 @@ namespace SqlServerStandIn
                     case ColumnKind.Bit:
                         Write((byte)1);
                         Write((byte)(Convert.ToBoolean(value) ? 1 : 0));
-                        break;
-                    case ColumnKind.Float:
-                        Write((byte)8);
-                        Write(Convert.ToDouble(value));
                         break;
                     case ColumnKind.Numeric:
                         long number = Convert.ToInt64(value);
