@@ -16,7 +16,8 @@ namespace Alnelia.Tests
     /// </summary>
     static class Data
     {
-        private static int last = 1000;
+        /// <summary>Taken from the clock, so that a second run against the same database finds its own rows.</summary>
+        private static int last = (int)(System.DateTime.UtcNow.Ticks / System.TimeSpan.TicksPerSecond % 1000000) * 1000;
 
         public static int Unique()
         {
