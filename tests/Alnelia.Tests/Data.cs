@@ -2,7 +2,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Threading;
 using Alnelia.Framework;
-
 using Alnelia.ServerSide.BLL;
 using Alnelia.ServerSide.Model;
 using Xunit;
@@ -85,8 +84,6 @@ namespace Alnelia.Tests
         {
             var user = new Users { Phone = Phone(), Password = "secret", EnglishName = englishName };
             int userId = new UsersBLL().Register(user).result.UserId;
-            if (englishName != null)
-                new UsersBLL().UserUpdate(user);
             return new UserInfoBLL().Save(new UserInfo { UserId = userId, RealName = realName, UserRole = role });
         }
     }
