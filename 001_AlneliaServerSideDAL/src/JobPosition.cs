@@ -256,6 +256,14 @@ namespace Alnelia.ServerSide.DAL
                     jobPosition.Email = dataReader.GetString(indexEmail);
                 }
             }
+            if (SqlHelper.ExistsColumn(dataReader, "EducationName"))
+            {
+                int indexEducationName = dataReader.GetOrdinal("EducationName");
+                if (dataReader.GetValue(indexEducationName) != DBNull.Value)
+                {
+                    jobPosition.EducationName = dataReader.GetString(indexEducationName);
+                }
+            }
 
             try
             {

@@ -639,9 +639,7 @@ namespace Alnelia.ServerSide.DAL
                 left JOIN Industry as ind with(nolock) on ind.IndustryId = ui.IndustryId 
 
                 WHERE u.IsDel=0 and u.[Status]=" + status;
-            if (data.list.Count > 0) {
-                filterSQL += string.Format(" and u.UserId in ({0})", string.Join(",", data.list));
-            }
+            filterSQL += string.Format(" and u.UserId in ({0})", ToIdList(string.Join(",", data.list)));
 
             // 构建分页语句
             StringBuilder builder = new StringBuilder();

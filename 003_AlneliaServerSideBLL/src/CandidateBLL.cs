@@ -251,12 +251,11 @@ namespace Alnelia.ServerSide.BLL
             // Reads up to 999 rows in one page; a candidate with more rows than that leaves the
             // extra rows unnumbered.
             var list = wDal.GetWorkExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndTime).OrderByDescending(m => m.StartTime);
-            // Numbers rows 1, 2, 3… in the order the list returned by the data layer holds them,
-            // saving each row separately.
+            var mlist = list.list.OrderByDescending(p => p.EndTime).OrderByDescending(m => m.StartTime).ToList();
+            // Numbers rows 1, 2, 3… latest start first, saving each row separately.
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
-                var item = list.list[i];
+                var item = mlist[i];
                 item.Order = i + 1;
                 wDal.Update(item);
             }
@@ -383,10 +382,10 @@ namespace Alnelia.ServerSide.BLL
             // Same renumbering as for work rows, using up to 999 rows and writing to the Order
             // field.
             var list = expDal.GetEducationExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndDate).OrderByDescending(m => m.StartDate);
+            var mlist = list.list.OrderByDescending(p => p.EndDate).OrderByDescending(m => m.StartDate).ToList();
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
-                var item = list.list[i];
+                var item = mlist[i];
                 item.Order = i + 1;
                 expDal.Update(item);
             }
@@ -545,10 +544,10 @@ namespace Alnelia.ServerSide.BLL
         {
             // Project rows are numbered through OrderNo, not Order, again reading up to 999 rows.
             var list = peDal.GetProjectExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndTime).OrderByDescending(m => m.StartTime);
+            var mlist = list.list.OrderByDescending(p => p.EndTime).OrderByDescending(m => m.StartTime).ToList();
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
-                var item = list.list[i];
+                var item = mlist[i];
                 item.OrderNo = i + 1;
                 peDal.Update(item);
             }

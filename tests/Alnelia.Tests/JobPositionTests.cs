@@ -1,4 +1,7 @@
+using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
+using Alnelia.Framework;
 using Alnelia.ServerSide.BLL;
 using Alnelia.ServerSide.Model;
 using Xunit;
@@ -67,6 +70,20 @@ namespace Alnelia.Tests
             var mine = bll.GetJobPositionWithUser(1, 10, job.UserInfoId);
             Assert.Equal(1, mine.rowcount);
             Assert.Equal(1, mine.list.Single().Untreated);
+        }
+
+        [Fact]
+        public void ListsOfJobsCarryTheEducationName()
+        {
+            int education = Data.Unique();
+            SqlHelper.ExecuteNonQuery(ServerSide.DAL.ConnectString.Alnelia, CommandType.Text,
+                "insert into Education(EducationId,EducationName,IsDel,OrderNo) values(@EducationId,@EducationName,0,1)",
+                new SqlParameter("@EducationId", education), new SqlParameter("@EducationName", "博士后"));
+            var job = bll.Get(Data.NewJob("研究员" + education).JobId);
+            job.Education = education;
+            bll.Update(job);
+            Assert.Equal("博士后", bll.GetJobPositionWithUser(1, 10, job.UserInfoId).list.Single().EducationName);
+            Assert.Equal("博士后", bll.SearchPosition(1, 10, "研究员" + education, null, null, null, 0, 0).list.Single().EducationName);
         }
 
         [Fact]

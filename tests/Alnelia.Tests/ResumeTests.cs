@@ -72,6 +72,22 @@ namespace Alnelia.Tests
         }
 
         [Fact]
+        public void ExperienceRowsAreNumberedLatestStartFirst()
+        {
+            int id = bll.Add(new CandidateBaseInfo { Name = "冯二" });
+            foreach (int year in new[] { 2014, 2010, 2019 })
+            {
+                var start = new DateTime(year, 1, 1);
+                bll.AddWorkExperience(new WorkExperience { BaseInfoId = id, CompanyName = "司" + year, Department = "", Position = "", Responsibility = "", StartTime = start });
+                bll.AddEducationExperience(new EducationExperience { BaseInfoId = id, SchoolName = "校" + year, Major = "", StartDate = start });
+                bll.AddProjectExperience(new ProjectExperience { BaseInfoId = id, ProjectName = "项" + year, Position = "", Performance = "", Responsibility = "", StartTime = start });
+            }
+            Assert.Equal(new[] { "司2019", "司2014", "司2010" }, bll.GetWorkExperience(1, 10, id).list.OrderBy(w => w.Order).Select(w => w.CompanyName));
+            Assert.Equal(new[] { "校2019", "校2014", "校2010" }, bll.GetEducationExperience(1, 10, id).list.OrderBy(e => e.Order).Select(e => e.SchoolName));
+            Assert.Equal(new[] { "项2019", "项2014", "项2010" }, bll.GetProjectExperience(1, 10, id).list.OrderBy(p => p.OrderNo).Select(p => p.ProjectName));
+        }
+
+        [Fact]
         public void EducationAndProjectExperienceArePagedUpdatedAndDeleted()
         {
             int id = bll.Add(new CandidateBaseInfo { Name = "钱一" });

@@ -124,5 +124,19 @@ namespace Alnelia.Tests
             Assert.Equal(1, byLanguage.rowcount);
             Assert.Equal(first, Assert.Single(byLanguage.list).UserInfoId);
         }
+
+        [Fact]
+        public void RelationListIsEmptyWhenNoHeadhunterMatchesOrThePageIsPastTheLast()
+        {
+            int city = Data.Unique();
+            Data.AddCity(city, "拉萨");
+            new UserCompanyBLL().Save(new UserCompany { UserId = bll.GetModel(Data.NewUserInfo("赵五")).UserId, CompanyName = "丁", CityId = city });
+            var nobody = bll.GetUserRelationList(1, 10, 2, Data.Unique().ToString(), null, null);
+            Assert.Equal(0, nobody.rowcount);
+            Assert.Empty(nobody.list);
+            var pastTheLast = bll.GetUserRelationList(9, 10, 2, city.ToString(), null, null);
+            Assert.Equal(1, pastTheLast.rowcount);
+            Assert.Empty(pastTheLast.list);
+        }
     }
 }
