@@ -146,7 +146,7 @@ namespace Alnelia.ServerSide.DAL
             // pagecount receives the page size, not the number of pages.
             list.pagecount = pageSize;
             List<Model.EducationExperience> m = new List<Model.EducationExperience>();
-            string strFrom = " from EducationExperience where BaseInfoId=@BaseInfoId ";
+            string strFrom = " from EducationExperience where BaseInfoId=@BaseInfoId and IsDel=0 ";
             // The row window is computed from the two ints; for example, pageIndex 3 with pageSize
             // 10 gives ROW 21 to 30. A pageIndex of 0 or less gives a range with no rows.
             string strSql = string.Format(@"select * from ( select *,

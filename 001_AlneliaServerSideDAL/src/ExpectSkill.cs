@@ -213,7 +213,9 @@ namespace Alnelia.ServerSide.DAL
 			strSql.Append(" SkillName = @SkillName , ");
 			strSql.Append(" OrderNo = @OrderNo , ");
 			strSql.Append(" IsDel = @IsDel  ");
-			strSql.Append(" where ExpectSkillId=@ExpectSkillId and RelationId=@RelationId and SkillName=@SkillName and OrderNo=@OrderNo and IsDel=@IsDel  ");
+			// The row is found by its caller-kept ExpectSkillId within the relation, so the new
+			// name, order and deleted flag are written over the stored ones.
+			strSql.Append(" where ExpectSkillId=@ExpectSkillId and RelationId=@RelationId  ");
 			SqlParameter[] parameters = {
 					new SqlParameter("@ExpectSkillId", SqlDbType.Int,4),
 					new SqlParameter("@RelationId", SqlDbType.Int,4),

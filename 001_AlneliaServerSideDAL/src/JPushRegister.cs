@@ -184,9 +184,8 @@ namespace Alnelia.ServerSide.DAL
 					new SqlParameter("@CreateTime", SqlDbType.DateTime),
 					new SqlParameter("@IsDel", SqlDbType.Bit,1)};
 			parameters[0].Value = model.JPushRegisterId;
-			// There is no ?? "" here as there is in Add, so a null RegisterId reaches the
-			// parameter as a null value.
-			parameters[1].Value = model.RegisterId;
+			// As in Add, a null registration id is stored as an empty string.
+			parameters[1].Value = model.RegisterId ?? "";
 			parameters[2].Value = model.UserInfoId;
 			parameters[3].Value = model.CreateTime;
 			parameters[4].Value = model.IsDel;

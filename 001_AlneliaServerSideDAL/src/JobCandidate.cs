@@ -61,14 +61,14 @@ namespace Alnelia.ServerSide.DAL
                                      inner join dbo.TalentPool as tal with(nolock) on tal.TalentId = jc.TalentId and tal.IsDel =0
                                      left join WorkExperience w with(nolock) on w.BaseInfoId = tal.CandidateId and w.[Order] =1
                                      left join CandidateBaseInfo c with(nolock) on c.BaseInfoId = tal.CandidateId
-                                     where jc.JobId=@JobId ";
+                                     where jc.JobId=@JobId and jc.IsDel=0 ";
 
             // The page bounds are numbers computed in C# and concatenated into the SQL, which is
             // why only @JobId is a parameter. A pageIndex of 0 or less produces a range that
             // matches no rows.
             string sqlString = string.Format(@"select * from ( select jc.*,w.Position,c.Experience
             ,ROW_NUMBER() OVER (order by jc.CreateTime desc) as ROW 
-            {0} ) T Where ROW BETWEEN " + ((pageIndex - 1) * pageSize + 1) + " and " + (pageIndex * pageSize) + ";select  COUNT(0) {0}", tableName);
+            {0} ) T Where ROW BETWEEN " + ((pageIndex - 1) * pageSize + 1) + " and " + (pageIndex * pageSize) + " order by ROW;select  COUNT(0) {0}", tableName);
             SqlParameter[] parameters = {
 					new SqlParameter("@JobId", SqlDbType.Int,4)};
             parameters[0].Value = jobId;
@@ -123,14 +123,15 @@ namespace Alnelia.ServerSide.DAL
                           FROM [dbo].[JobCandidate] jc with(nolock) 
                           inner join dbo.JobPosition job with(nolock) on job.JobId = jc.jobId
                           inner join dbo.UserInfo info with(nolock) on info.UserInfoId = job.UserInfoId
-                          inner join dbo.CandidateBaseInfo base with(nolock) on base.BaseInfoId = jc.[TalentId]
+                          inner join dbo.TalentPool as tal with(nolock) on tal.TalentId = jc.[TalentId] and tal.IsDel =0
+                          inner join dbo.CandidateBaseInfo base with(nolock) on base.BaseInfoId = tal.CandidateId
                           inner join dbo.WorkExperience work with(nolock) on work.BaseInfoId = base.BaseInfoId and work.[Order] = 1
-                          where job.UserInfoId = @UserInfoId
+                          where job.UserInfoId = @UserInfoId and jc.IsDel=0
                          ";
 
             // The count wraps the full inner query, so it counts the same rows that are paged,
             // including the ROW column.
-            string sqlString = string.Format(@"select * from ( {0} ) T Where ROW BETWEEN " + ((pageIndex - 1) * pageSize + 1) + " and " + (pageIndex * pageSize) + ";select  COUNT(0) from ({0}) C", tableName);
+            string sqlString = string.Format(@"select * from ( {0} ) T Where ROW BETWEEN " + ((pageIndex - 1) * pageSize + 1) + " and " + (pageIndex * pageSize) + " order by ROW;select  COUNT(0) from ({0}) C", tableName);
             SqlParameter[] parameters = {
 					new SqlParameter("@UserInfoId", SqlDbType.Int,4)};
             parameters[0].Value = userInfoId;

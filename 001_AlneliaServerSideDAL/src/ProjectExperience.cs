@@ -252,8 +252,8 @@ namespace Alnelia.ServerSide.DAL
             baseModel.pagecount = pageSize;
             List<Alnelia.ServerSide.Model.ProjectExperience> lists = new List<Alnelia.ServerSide.Model.ProjectExperience>();
             // The same FROM/WHERE text serves both the page query and the count query, so the two
-            // always count the same rows. It does not exclude IsDel=1 rows.
-            string strWhere = " from ProjectExperience where BaseInfoId=@BaseInfoId ";
+            // always count the same rows. Soft-deleted rows are left out of both.
+            string strWhere = " from ProjectExperience where BaseInfoId=@BaseInfoId and IsDel=0 ";
             // Page bounds are 1-based and inclusive. For example, pageIndex 3 with pageSize 10
             // gives rows 21 to 30. A pageIndex of 0 or less yields an empty page. The bounds are
             // ints formatted into the text, while BaseInfoId stays a parameter.

@@ -35,15 +35,14 @@ namespace Alnelia.ServerSide.DAL
 					new SqlParameter("@Weixin", SqlDbType.VarChar,50),
 					new SqlParameter("@Phone", SqlDbType.VarChar,50),
 					new SqlParameter("@IsDel", SqlDbType.Bit,1)};
-			// String fields are passed as they are, so a null name or phone makes the parameter
-			// count as not supplied and the insert fails; Tag.Add substitutes an empty string for
-			// the same reason.
-			parameters[0].Value = model.Name;
-			parameters[1].Value = model.Avatar;
-			parameters[2].Value = model.Position;
-			parameters[3].Value = model.Company;
-			parameters[4].Value = model.Weixin;
-			parameters[5].Value = model.Phone;
+			// A null text field would make its parameter count as not supplied and the insert
+			// fail, so it is stored as an empty string, as Tag.Add does.
+			parameters[0].Value = model.Name ?? "";
+			parameters[1].Value = model.Avatar ?? "";
+			parameters[2].Value = model.Position ?? "";
+			parameters[3].Value = model.Company ?? "";
+			parameters[4].Value = model.Weixin ?? "";
+			parameters[5].Value = model.Phone ?? "";
 			parameters[6].Value = model.IsDel;
 
 			object obj = SqlHelper.ExecuteScalar(ConnectString.Alnelia, CommandType.Text, strSql.ToString(), parameters);

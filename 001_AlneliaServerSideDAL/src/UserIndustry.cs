@@ -145,8 +145,8 @@ namespace Alnelia.ServerSide.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select UserIndustryId, UserInfoId, IndustryId  ");
             strSql.Append("  from UserIndustry ");
-            // This query has no IsDel condition, so every row the member owns is listed.
-            strSql.Append(" where UserInfoId=@UserInfoId");
+            // Soft-deleted rows are left out, as in GetModel.
+            strSql.Append(" where UserInfoId=@UserInfoId and IsDel=0");
             SqlParameter[] parameters = {
 					new SqlParameter("@UserInfoId", SqlDbType.Int,4)			};
             parameters[0].Value = userInfoId;

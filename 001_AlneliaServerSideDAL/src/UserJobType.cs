@@ -119,7 +119,7 @@ namespace Alnelia.ServerSide.DAL
             StringBuilder strSql = new StringBuilder();
             strSql.Append("select UserJobTypeId, UserInfoId, JobTypeId  ");
             strSql.Append("  from UserJobType ");
-            strSql.Append(" where UserInfoId=@UserInfoId");
+            strSql.Append(" where UserInfoId=@UserInfoId and IsDel=0");
             SqlParameter[] parameters = {
 					new SqlParameter("@UserInfoId", SqlDbType.Int,4)			};
             parameters[0].Value = userInfoId;

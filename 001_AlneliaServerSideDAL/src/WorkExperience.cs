@@ -270,9 +270,8 @@ namespace Alnelia.ServerSide.DAL
 
             List<Alnelia.ServerSide.Model.WorkExperience> dataList = new List<Alnelia.ServerSide.Model.WorkExperience>();
 
-            // Unlike GetModel, this filter does not test IsDel, so soft-deleted entries appear in
-            // the page and in the count.
-            string fromSql = @" from WorkExperience where BaseInfoId=@BaseInfoId ";
+            // As in GetModel, soft-deleted entries are left out of the page and the count.
+            string fromSql = @" from WorkExperience where BaseInfoId=@BaseInfoId and IsDel=0 ";
 
             // Page bounds are spliced into the text as integers; only @BaseInfoId is a parameter.
             // Example: pageIndex 3, pageSize 10 gives ROW BETWEEN 21 and 30. pageIndex 0 or below

@@ -251,8 +251,8 @@ namespace Alnelia.ServerSide.BLL
             // Reads up to 999 rows in one page; a candidate with more rows than that leaves the
             // extra rows unnumbered.
             var list = wDal.GetWorkExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndTime).OrderByDescending(m => m.StartTime).ToList();
-            // Numbers rows 1, 2, 3… latest start first, saving each row separately.
+            var mlist = list.list.OrderByDescending(p => p.EndTime).ThenByDescending(m => m.StartTime).ToList();
+            // Numbers rows 1, 2, 3… latest end first, then latest start, saving each row separately.
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
                 var item = mlist[i];
@@ -382,7 +382,7 @@ namespace Alnelia.ServerSide.BLL
             // Same renumbering as for work rows, using up to 999 rows and writing to the Order
             // field.
             var list = expDal.GetEducationExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndDate).OrderByDescending(m => m.StartDate).ToList();
+            var mlist = list.list.OrderByDescending(p => p.EndDate).ThenByDescending(m => m.StartDate).ToList();
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
                 var item = mlist[i];
@@ -544,7 +544,7 @@ namespace Alnelia.ServerSide.BLL
         {
             // Project rows are numbered through OrderNo, not Order, again reading up to 999 rows.
             var list = peDal.GetProjectExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndTime).OrderByDescending(m => m.StartTime).ToList();
+            var mlist = list.list.OrderByDescending(p => p.EndTime).ThenByDescending(m => m.StartTime).ToList();
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
                 var item = mlist[i];

@@ -42,7 +42,7 @@ namespace Alnelia.ServerSide.BLL
         public void UserCompanyOrder(int userId)
         {
             List<UserCompany> list = GetUserCompanyList(userId);
-            list = list.OrderByDescending(m => m.EndTime).OrderByDescending(m => m.StartTime).ToList();   
+            list = list.OrderByDescending(m => m.EndTime).ThenByDescending(m => m.StartTime).ToList();   
             for (int i = 0; i <= list.Count - 1; i++)
             {
                 UserCompany userCompany = list[i];

@@ -211,8 +211,15 @@ namespace SqlServerStandIn
             for (int index = 0; reader.BaseStream.Position < message.Length; index++)
             {
                 string name = Encoding.Unicode.GetString(reader.ReadBytes(reader.ReadByte() * 2));
-                reader.ReadByte();
+                byte status = reader.ReadByte();
                 object value = ReadParameter(reader);
+                if ((status & 0x02) != 0)
+                {
+                    // A null Value is sent as "use the default", which sp_executesql has none of.
+                    reply.Error(8178, "The parameterized query expects the parameter '" + name + "', which was not supplied.");
+                    reply.Done(0xFE, DoneError, 0, 0);
+                    return;
+                }
                 if (index == 0)
                     sql = (string)value;
                 else if (index > 1)

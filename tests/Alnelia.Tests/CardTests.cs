@@ -44,6 +44,7 @@ namespace Alnelia.Tests
             int id = bll.Add(new ShareCard { Name = "名片", Avatar = "a.png", Position = "顾问", Company = "丁", Weixin = "wx", Phone = "1" });
             Assert.Equal("名片", bll.GetModel(id).Name);
             Assert.Equal("wx", bll.GetModel(id).Weixin);
+            Assert.Equal("名片", bll.GetModel(bll.Add(new ShareCard { Name = "名片" })).Name);
         }
     }
 }

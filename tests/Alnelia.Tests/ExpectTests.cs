@@ -42,5 +42,16 @@ namespace Alnelia.Tests
             Assert.Equal("15", expect.ExpectSalarys);
             Assert.Equal("C#", expect.ExpectSkills);
         }
+
+        [Fact]
+        public void ASkillRowIsUpdatedByItsId()
+        {
+            int relation = Data.Unique();
+            var skills = new ServerSide.DAL.ExpectSkill();
+            skills.Add(new ServerSide.Model.ExpectSkill { ExpectSkillId = 1, RelationId = relation, SkillName = "C#", OrderNo = 1 });
+            skills.Add(new ServerSide.Model.ExpectSkill { ExpectSkillId = 2, RelationId = relation, SkillName = "SQL", OrderNo = 2 });
+            Assert.True(skills.Update(new ServerSide.Model.ExpectSkill { ExpectSkillId = 1, RelationId = relation, SkillName = "Java", OrderNo = 3 }));
+            Assert.Equal("SQL,Java", bll.GetUserExpect(relation).ExpectSkills);
+        }
     }
 }

@@ -37,13 +37,15 @@ namespace Alnelia.Tests
         }
 
         [Fact]
-        public void CandidatesOfAPublishersJobsComeWithTheirFirstPosition()
+        public void CandidatesOfAPublishersJobsComeWithTheirFirstPositionUntilDeleted()
         {
             var job = Data.NewJob();
             var resumes = new CandidateBLL();
             int baseInfoId = resumes.Add(new CandidateBaseInfo { Name = "候选", Experience = 5 });
             resumes.AddWorkExperience(new WorkExperience { BaseInfoId = baseInfoId, CompanyName = "前东家", Position = "主管", StartTime = new DateTime(2018, 1, 1) });
-            int id = bll.Add(new JobCandidate { JobId = job.JobId, TalentId = baseInfoId });
+            int talentId = Data.Unique();
+            Data.NewTalent(talentId, baseInfoId);
+            int id = bll.Add(new JobCandidate { JobId = job.JobId, TalentId = talentId });
 
             var page = bll.GetJobCandidateWithUserInfo(1, 10, job.UserInfoId);
             Assert.Equal(1, page.rowcount);
@@ -51,6 +53,12 @@ namespace Alnelia.Tests
             Assert.Equal(id, candidate.JobCandidateId);
             Assert.Equal("主管", candidate.Position);
             Assert.Equal(5, candidate.Experience);
+            Assert.Equal("主管", bll.GetJobCandidateWithJobId(1, 10, job.JobId).list.Single().Position);
+
+            // The data layer's soft delete, which no BLL call wraps, takes it off both lists.
+            new ServerSide.DAL.JobCandidate().Delete(id);
+            Assert.Equal(0, bll.GetJobCandidateWithUserInfo(1, 10, job.UserInfoId).rowcount);
+            Assert.Equal(0, bll.GetJobCandidateWithJobId(1, 10, job.JobId).rowcount);
         }
     }
 }

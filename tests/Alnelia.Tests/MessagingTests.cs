@@ -29,6 +29,10 @@ namespace Alnelia.Tests
                 Assert.Equal("13800000000", form["mobile"]);
                 Assert.Equal("您好 a&b", form["content"]);
             }
+            using (new HttpStub("{\"returnstatus\":\"Faild\",\"message\":\"密码错误\"}"))
+            {
+                Assert.False(SmsHelper.SendMessage("13800000000", "您好"));
+            }
         }
 
         [Fact]
@@ -91,6 +95,10 @@ namespace Alnelia.Tests
                 Assert.Equal("{\"Id\":7,\"Name\":\"销售\"}", WebApiClientManager.Get("http://127.0.0.1:18901/job?id=7"));
                 Assert.Equal("销售", WebApiClientManager.Get<Job>("http://127.0.0.1:18901/job").Name);
                 Assert.Equal("/job?id=7", server.Requests[0].Path);
+            }
+            using (new HttpStub("<Job><Id>7</Id><Name>销售</Name></Job>"))
+            {
+                Assert.Equal("销售", WebApiClientManager.Get<Job>("http://127.0.0.1:18901/job", MediaType.Xml).Name);
             }
             using (var server = new HttpStub("{\"returncode\":1,\"message\":\"无权限\",\"result\":{\"Id\":3}}"))
             {

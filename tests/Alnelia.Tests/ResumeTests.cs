@@ -66,25 +66,27 @@ namespace Alnelia.Tests
             Assert.True(bll.UpdateWorkExperience(work));
             Assert.Equal("总监", bll.GetWorkExperience(1, 10, id).list.Single(w => w.ExperienceId == second).Position);
 
-            // The paged lists keep soft-deleted rows, marked by IsDel.
             bll.DeleteWorkExperience(id, first);
-            Assert.True(bll.GetWorkExperience(1, 10, id).list.Single(w => w.ExperienceId == first).IsDel);
+            page = bll.GetWorkExperience(1, 10, id);
+            Assert.Equal(1, page.rowcount);
+            Assert.Equal(second, page.list.Single().ExperienceId);
         }
 
         [Fact]
-        public void ExperienceRowsAreNumberedLatestStartFirst()
+        public void ExperienceRowsAreNumberedLatestEndFirst()
         {
             int id = bll.Add(new CandidateBaseInfo { Name = "冯二" });
-            foreach (int year in new[] { 2014, 2010, 2019 })
+            // Pairs of start and end years; by end the rows come in another order than by start.
+            foreach (var years in new[] { new[] { 2014, 2016 }, new[] { 2010, 2020 }, new[] { 2019, 2019 } })
             {
-                var start = new DateTime(year, 1, 1);
-                bll.AddWorkExperience(new WorkExperience { BaseInfoId = id, CompanyName = "司" + year, Department = "", Position = "", Responsibility = "", StartTime = start });
-                bll.AddEducationExperience(new EducationExperience { BaseInfoId = id, SchoolName = "校" + year, Major = "", StartDate = start });
-                bll.AddProjectExperience(new ProjectExperience { BaseInfoId = id, ProjectName = "项" + year, Position = "", Performance = "", Responsibility = "", StartTime = start });
+                DateTime start = new DateTime(years[0], 1, 1), end = new DateTime(years[1], 12, 1);
+                bll.AddWorkExperience(new WorkExperience { BaseInfoId = id, CompanyName = "司" + years[0], Department = "", Position = "", Responsibility = "", StartTime = start, EndTime = end });
+                bll.AddEducationExperience(new EducationExperience { BaseInfoId = id, SchoolName = "校" + years[0], Major = "", StartDate = start, EndDate = end });
+                bll.AddProjectExperience(new ProjectExperience { BaseInfoId = id, ProjectName = "项" + years[0], Position = "", Performance = "", Responsibility = "", StartTime = start, EndTime = end });
             }
-            Assert.Equal(new[] { "司2019", "司2014", "司2010" }, bll.GetWorkExperience(1, 10, id).list.OrderBy(w => w.Order).Select(w => w.CompanyName));
-            Assert.Equal(new[] { "校2019", "校2014", "校2010" }, bll.GetEducationExperience(1, 10, id).list.OrderBy(e => e.Order).Select(e => e.SchoolName));
-            Assert.Equal(new[] { "项2019", "项2014", "项2010" }, bll.GetProjectExperience(1, 10, id).list.OrderBy(p => p.OrderNo).Select(p => p.ProjectName));
+            Assert.Equal(new[] { "司2010", "司2019", "司2014" }, bll.GetWorkExperience(1, 10, id).list.OrderBy(w => w.Order).Select(w => w.CompanyName));
+            Assert.Equal(new[] { "校2010", "校2019", "校2014" }, bll.GetEducationExperience(1, 10, id).list.OrderBy(e => e.Order).Select(e => e.SchoolName));
+            Assert.Equal(new[] { "项2010", "项2019", "项2014" }, bll.GetProjectExperience(1, 10, id).list.OrderBy(p => p.OrderNo).Select(p => p.ProjectName));
         }
 
         [Fact]
@@ -99,7 +101,8 @@ namespace Alnelia.Tests
             Assert.True(bll.UpdateEducationExperience(education));
             Assert.Equal("金融", bll.GetEducationExperience(1, 10, id).list.Single(e => e.ExperienceId == school).Major);
             bll.DeleteEducationExperience(id, school);
-            Assert.True(bll.GetEducationExperience(1, 10, id).list.Single(e => e.ExperienceId == school).IsDel);
+            Assert.Equal(1, bll.GetEducationExperience(1, 10, id).rowcount);
+            Assert.DoesNotContain(bll.GetEducationExperience(1, 10, id).list, e => e.ExperienceId == school);
 
             bll.AddProjectExperience(new ProjectExperience { BaseInfoId = id, ProjectName = "CRM", Position = "PM", Performance = "", Responsibility = "" });
             var project = Assert.Single(bll.GetProjectExperience(1, 10, id).list);
@@ -108,7 +111,8 @@ namespace Alnelia.Tests
             Assert.True(bll.UpdateProjectExperience(project));
             Assert.Equal("ERP", bll.GetProjectExperience(1, 10, id).list.Single().ProjectName);
             bll.DeleteProjectExperience(id, project.ProjectId);
-            Assert.True(bll.GetProjectExperience(1, 10, id).list.Single().IsDel);
+            Assert.Equal(0, bll.GetProjectExperience(1, 10, id).rowcount);
+            Assert.Empty(bll.GetProjectExperience(1, 10, id).list);
         }
 
         [Fact]

@@ -98,6 +98,21 @@ namespace Alnelia.Tests
         }
 
         [Fact]
+        public void SoftDeletedIndustriesAndJobTypesLeaveTheProfile()
+        {
+            int userInfoId = Data.NewUserInfo("褚八");
+            var industries = new ServerSide.DAL.UserIndustry();
+            var jobTypes = new ServerSide.DAL.UserJobType();
+            industries.Delete(industries.Add(new UserIndustry { UserInfoId = userInfoId, IndustryId = 3 }));
+            industries.Add(new UserIndustry { UserInfoId = userInfoId, IndustryId = 4 });
+            jobTypes.Delete(jobTypes.Add(new UserJobType { UserInfoId = userInfoId, JobTypeId = 5 }));
+            jobTypes.Add(new UserJobType { UserInfoId = userInfoId, JobTypeId = 6 });
+            var profile = bll.GetModel(userInfoId);
+            Assert.Equal("4", profile.Industry);
+            Assert.Equal("6", profile.JobType);
+        }
+
+        [Fact]
         public void RelationListFiltersHeadhuntersByCityIndustryAndLanguage()
         {
             int city = Data.Unique(), industry = Data.Unique();

@@ -43,7 +43,7 @@ namespace Alnelia.Framework
                 }
                 catch (Exception ex)
                 {
-                    // Handed back to the caller's thread, where OLayer reports it.
+                    // Handed back to the caller's thread and thrown there.
                     error = ex;
                 }
             });

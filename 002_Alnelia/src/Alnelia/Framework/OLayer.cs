@@ -7,8 +7,7 @@ namespace Alnelia.Framework
     public class OLayer
     {
         /// <summary>
-        /// Errors are shown in a message box instead of thrown, so this needs an interactive
-        /// desktop session and callers never see a failure.
+        /// A page that fails to load or a file that can't be saved throws to the caller.
         /// </summary>
         public void CaptureImage(string url, string fileName, int ScreenWidth, int ScreenHeight, int ImageWidth, int ImageHeight)
         {
@@ -20,9 +19,9 @@ namespace Alnelia.Framework
                 result.Save(fileName);
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                MessageBox.Show(ex.ToString());
+                throw;
             }
             finally
             {

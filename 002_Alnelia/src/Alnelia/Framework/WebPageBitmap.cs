@@ -33,9 +33,12 @@ namespace Alnelia.Framework
         {
             MyBrowser.Navigate(URL);
             // Blocks until the page reports Complete, pumping the message loop so navigation can
-            // progress; a page that never completes keeps this loop spinning forever.
+            // progress; a page that has not completed within 60 seconds throws a TimeoutException.
+            DateTime deadline = DateTime.Now.AddSeconds(60);
             while (MyBrowser.ReadyState != WebBrowserReadyState.Complete)
             {
+                if (DateTime.Now > deadline)
+                    throw new TimeoutException("The page did not load: " + URL);
                 Application.DoEvents();
             }
         }
@@ -78,6 +81,7 @@ namespace Alnelia.Framework
             {
                 // The browser is disposed here, so DrawBitmap can run only once per instance and
                 // GetIt cannot be called after it.
+                g.Dispose();
                 i1.Dispose();
                 i1 = null;
 

@@ -24,11 +24,10 @@ namespace Alnelia.Framework.Sms
             parameters.Add("content", message);
             parameters.Add("sendTime", "");
 
-            // The server reply is read but not checked, so this returns true whenever the post
-            // does not throw.
+            // True only when the gateway's JSON reply reports a returnstatus of Success.
             var result = WebApiClientManager.Post(url, parameters, Encoding.UTF8, MediaType.Json);
             
-            return true;
+            return (string)Newtonsoft.Json.Linq.JObject.Parse(result)["returnstatus"] == "Success";
         }
     }
 }

@@ -53,9 +53,9 @@ namespace Alnelia.Framework.WebApiClient
             {
                 foreach (var item in parameters)
                 {
-                    // Keys and values go into the query string without URL encoding, so values
-                    // containing & or = change the query.
-                    paramStr += string.Format("&{0}={1}", item.Key, item.Value == null ? "" : item.Value.ToString());
+                    // Keys and values are URL-encoded, as in HttpPost, so & or = inside a value
+                    // stays part of it.
+                    paramStr += string.Format("&{0}={1}", HttpUtility.UrlEncode(item.Key), item.Value == null ? "" : HttpUtility.UrlEncode(item.Value.ToString()));
                 }
             }
 
@@ -226,13 +226,19 @@ namespace Alnelia.Framework.WebApiClient
         /// <returns></returns>
         private static T SerializeResult<T>(string content, MediaType mediaType)
         {
-            // Every media type is parsed as JSON, so Xml and Text give the same result as Json;
+            // Xml is read with XmlSerializer; every other media type is parsed as JSON, where
             // empty content yields default(T).
             T t = default(T);
             switch (mediaType)
             {
                 case MediaType.Json:
                     t = JsonConvert.DeserializeObject<T>(content);
+                    break;
+                case MediaType.Xml:
+                    using (var reader = new StringReader(content))
+                    {
+                        t = (T)new System.Xml.Serialization.XmlSerializer(typeof(T)).Deserialize(reader);
+                    }
                     break;
                 default://添加自定义媒体类型
                     t = JsonConvert.DeserializeObject<T>(content);
