@@ -28,15 +28,15 @@ namespace Alnelia.Tests
         }
 
         [Fact]
-        public void SchoolsAreSavedOrderedLatestEndFirstAndDeleted()
+        public void SchoolsAreSavedOrderedLatestStartFirstAndDeleted()
         {
             var bll = new UserEducationBLL();
             int userId = Data.Unique();
-            int college = bll.Save(new UserEducation { UserId = userId, SchoolName = "大学", EducationId = (int)EducationEnum.RegularCollegeCourse, StartTime = new DateTime(2006, 9, 1), EndTime = new DateTime(2013, 7, 1) });
-            int master = bll.Save(new UserEducation { UserId = userId, SchoolName = "研究生院", EducationId = (int)EducationEnum.Master, StartTime = new DateTime(2010, 9, 1), EndTime = new DateTime(2012, 7, 1) });
+            int college = bll.Save(new UserEducation { UserId = userId, SchoolName = "大学", EducationId = (int)EducationEnum.RegularCollegeCourse, StartTime = new DateTime(2006, 9, 1) });
+            int master = bll.Save(new UserEducation { UserId = userId, SchoolName = "研究生院", EducationId = (int)EducationEnum.Master, StartTime = new DateTime(2010, 9, 1) });
             var list = bll.GetUserEducationList(userId);
-            Assert.Equal(new[] { college, master }, list.Select(e => e.UserEducationId));
-            Assert.Equal(new[] { "本科", "硕士" }, list.Select(e => e.EducationName));
+            Assert.Equal(new[] { master, college }, list.Select(e => e.UserEducationId));
+            Assert.Equal(new[] { "硕士", "本科" }, list.Select(e => e.EducationName));
 
             bll.Delete(master);
             Assert.Equal(college, Assert.Single(bll.GetUserEducationList(userId)).UserEducationId);
