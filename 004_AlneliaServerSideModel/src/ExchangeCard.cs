@@ -80,11 +80,11 @@ namespace Alnelia.ServerSide.Model
         /// 类型 名片时
         /// </summary>
         public int Type{get;set;}
+        public string ExpectCompany { get; set; }
+
         /// <summary>
         /// ExpectSalary here is text, unlike the integer salaries on other models.
         /// </summary>
-        public string ExpectCompany { get; set; }
-
         public string ExpectSalary { get; set; }
 
         public string Telephone { get; set; }

@@ -19,7 +19,7 @@ namespace Alnelia.ServerSide.Model
         public int Tag{get;set;}
         public int Status{get;set;}
         /// <summary>
-        /// //按钮文本/变灰文本
+        /// 按钮文本/变灰文本
         /// </summary>
         public string Reason{get;set;}
         /// <summary>

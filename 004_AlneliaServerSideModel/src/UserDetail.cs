@@ -74,10 +74,8 @@ namespace Alnelia.ServerSide.Model
 
         /// <summary>
         /// Copies the base profile fields from model into this detail object; model must not be
-        /// null. The Expect* fields, the lists and IsChangeCard are left unchanged, and
-        /// IndustryName, AppraiseCount, SearchTitle-related counts aside, IndustryName and
-        /// AppraiseCount are not copied, so they keep their earlier values. RecommendNumber and
-        /// CandidateNumber are assigned twice with the same value, which has no further effect.
+        /// null. The Expect* fields, the lists, IsChangeCard, IndustryName and AppraiseCount are
+        /// not copied, so they keep their earlier values.
         /// </summary>
         public void FillFromUserInfo(UserInfo model)
         {
@@ -117,8 +115,6 @@ namespace Alnelia.ServerSide.Model
             this.UserInfoId = model.UserInfoId;
             this.UserRole = model.UserRole;
             this.WorkingTime = model.WorkingTime;
-            this.RecommendNumber = model.RecommendNumber;
-            this.CandidateNumber = model.CandidateNumber;
             this.Weixin = model.Weixin;
         }
     }
