@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Forms;
 using System.Drawing;
 
 namespace Alnelia.Framework
@@ -18,10 +16,6 @@ namespace Alnelia.Framework
                 result = gi.GetBitmap();
                 result.Save(fileName);
 
-            }
-            catch (Exception)
-            {
-                throw;
             }
             finally
             {

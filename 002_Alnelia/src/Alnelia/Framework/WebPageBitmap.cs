@@ -44,33 +44,32 @@ namespace Alnelia.Framework
         }
 
         /// <summary>
-        /// The page is captured at Width x Height and then stretched to twidth x theight, e.g.
-        /// 1024x768 drawn into 256x192 is a quarter scale.
+        /// The page is captured at Width x Height and then stretched to imageWidth x imageHeight,
+        /// e.g. 1024x768 drawn into 256x192 is a quarter scale.
         /// </summary>
-        public Bitmap DrawBitmap(int theight, int twidth)
+        public Bitmap DrawBitmap(int imageHeight, int imageWidth)
         {
-            System.Drawing.Bitmap b = new Bitmap(Width, Height);
+            Bitmap pageImage = new Bitmap(Width, Height);
 
             Rectangle r = new Rectangle(0, 0, Width, Height);
 
-            MyBrowser.DrawToBitmap(b, r);
+            MyBrowser.DrawToBitmap(pageImage, r);
 
-            Image i1 = (Image)b;
-            Image i2 = (Image)new Bitmap(twidth, theight, i1.PixelFormat);
+            Bitmap scaledImage = new Bitmap(imageWidth, imageHeight, pageImage.PixelFormat);
 
-            Graphics g = Graphics.FromImage(i2);
+            Graphics g = Graphics.FromImage(scaledImage);
 
             g.CompositingQuality = System.Drawing.Drawing2D.CompositingQuality.HighSpeed;
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighSpeed;
             g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBilinear;
 
-            Rectangle r2 = new Rectangle(0, 0, twidth, theight);
+            Rectangle r2 = new Rectangle(0, 0, imageWidth, imageHeight);
 
-            g.DrawImage(i1, r2);
+            g.DrawImage(pageImage, r2);
 
             try
             {
-                return (Bitmap)i2;
+                return scaledImage;
             }
             catch (Exception ex)
             {
@@ -82,8 +81,8 @@ namespace Alnelia.Framework
                 // The browser is disposed here, so DrawBitmap can run only once per instance and
                 // GetIt cannot be called after it.
                 g.Dispose();
-                i1.Dispose();
-                i1 = null;
+                pageImage.Dispose();
+                pageImage = null;
 
                 MyBrowser.Dispose();
                 MyBrowser = null;

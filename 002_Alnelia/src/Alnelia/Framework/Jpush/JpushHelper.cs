@@ -1,10 +1,8 @@
-using Newtonsoft.Json.Linq;
 using System.Configuration;
 using cn.jpush.api;
 using cn.jpush.api.push;
 using cn.jpush.api.push.mode;
 using cn.jpush.api.push.notification;
-using cn.jpush.api.util;
 namespace Alnelia.Framework.Jpush
 {
     public class JpushHelper
@@ -36,7 +34,7 @@ namespace Alnelia.Framework.Jpush
         {
             var client = GetClient();
             var payload = PushObjectAll(content);
-            var result = client.SendPush(payload);
+            client.SendPush(payload);
         }
         /// <summary>
         /// Reads the key and secret from appSettings on every call, so a config change is picked up
@@ -44,10 +42,9 @@ namespace Alnelia.Framework.Jpush
         /// </summary>
         private static JPushClient GetClient()
         {
-            string appKey = System.Configuration.ConfigurationManager.AppSettings["JpushAppKey"];
-            string masterSecret = System.Configuration.ConfigurationManager.AppSettings["JpushMasterSecret"];
-            cn.jpush.api.JPushClient jpushClient = new cn.jpush.api.JPushClient(appKey, masterSecret);
-            return jpushClient;
+            string appKey = ConfigurationManager.AppSettings["JpushAppKey"];
+            string masterSecret = ConfigurationManager.AppSettings["JpushMasterSecret"];
+            return new JPushClient(appKey, masterSecret);
         }
         /// <summary>
         /// Sends to iOS devices only, as both an alert notification and a custom message carrying
@@ -55,12 +52,11 @@ namespace Alnelia.Framework.Jpush
         /// </summary>
         private static PushPayload PushObjectByRegistrationId(string content, string[] ids)
         {
-            var pushPayload = new cn.jpush.api.push.mode.PushPayload();
-            pushPayload.platform = Platform.ios(); ;
+            var pushPayload = new PushPayload();
+            pushPayload.platform = Platform.ios();
 
 
-            Audience au = Audience.s_registrationId(ids);
-            pushPayload.audience = au;
+            pushPayload.audience = Audience.s_registrationId(ids);
 
             Notification notification = new Notification();
             notification.IosNotification = new IosNotification();
@@ -71,7 +67,7 @@ namespace Alnelia.Framework.Jpush
             // APNs production is off, so these pushes go to the development environment.
             pushPayload.options.apns_production = false;
             pushPayload.notification = notification.Check();
-            pushPayload.message = cn.jpush.api.push.mode.Message.content(content);
+            pushPayload.message = Message.content(content);
             return pushPayload;
 
         }
@@ -81,11 +77,10 @@ namespace Alnelia.Framework.Jpush
         /// </summary>
         private static PushPayload PushObjectAll(string content)
         {
-            var pushPayload = new cn.jpush.api.push.mode.PushPayload();
+            var pushPayload = new PushPayload();
             pushPayload.platform = Platform.android_ios();
 
-            Audience au = Audience.all();
-            pushPayload.audience = au;
+            pushPayload.audience = Audience.all();
 
             Notification notification = new Notification().setAlert(content);
 

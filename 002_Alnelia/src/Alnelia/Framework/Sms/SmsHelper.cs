@@ -10,12 +10,12 @@ namespace Alnelia.Framework.Sms
         /// Credentials are read once when the class is first used; later config changes need a
         /// restart.
         /// </summary>
-        private static readonly string userName = System.Configuration.ConfigurationManager.AppSettings["SmsUsername"];
-        private static readonly string password = System.Configuration.ConfigurationManager.AppSettings["SmsPassword"];
+        private static readonly string userName = ConfigurationManager.AppSettings["SmsUsername"];
+        private static readonly string password = ConfigurationManager.AppSettings["SmsPassword"];
 
         public static bool SendMessage(string phone, string message)
         {
-            var url = System.Configuration.ConfigurationManager.AppSettings["SmsServer"];
+            var url = ConfigurationManager.AppSettings["SmsServer"];
             var parameters = new Dictionary<string, string>();
             parameters.Add("action", "send");
             parameters.Add("account", userName);

@@ -37,9 +37,6 @@ namespace Alnelia.Framework.WebApiClient
         /// <returns></returns>
         private static string BuildParameters(string api, int pageSize, int pageNumber, Dictionary<string, object> parameters)
         {
-            // Trailing slashes are trimmed before the check, so isEnd is true only if a slash
-            // remains; the value is not used below.
-            bool isEnd = api.TrimEnd('/').EndsWith("/");
             string paramStr = string.Empty;
 
             // Paging is added only when both values are nonzero, so the overload without paging
@@ -211,8 +208,7 @@ namespace Alnelia.Framework.WebApiClient
         /// <returns></returns>
         public static string Post(string api, Dictionary<string, string> parameters, System.Text.Encoding encoding, MediaType mediaType = MediaType.Json)
         {
-            var content = HttpPost(api, parameters, mediaType, encoding);
-            return content;
+            return HttpPost(api, parameters, mediaType, encoding);
         }
         
       

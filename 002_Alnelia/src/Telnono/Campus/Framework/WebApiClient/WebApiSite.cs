@@ -1,7 +1,3 @@
-using Alnelia.Framework;
-using System.Data.SqlClient;
-using Alnelia.Framework.WebApiClient;
-
 namespace Telnono.Campus.Framework.WebApiClient
 {
     /// <summary>
