@@ -155,7 +155,7 @@ namespace Alnelia.ServerSide.DAL
             SqlParameter[] parameters = {
 					new SqlParameter("@BaseInfoId", SqlDbType.Int,4)			};
             parameters[0].Value = BaseInfoId;
-            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, strSql.ToString(), parameters))
+            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, strSql, parameters))
             {
                 // select * also returns the ROW column; FillModel reads by name and ignores it.
                 while (dataReader.Read())

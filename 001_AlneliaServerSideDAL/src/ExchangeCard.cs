@@ -405,7 +405,7 @@ namespace Alnelia.ServerSide.DAL
                          INNER JOIN UserInfo as ui with(nolock) on ui.UserInfoId = e.Originator
                          INNER JOIN Users as u with(nolock) on u.UserId = ui.UserId
                           where e.PushStatus=0 and e.IsDel=0";
-            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, cmdText.ToString(), null))
+            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, cmdText, null))
             {
                 while (dataReader.Read())
                 {

@@ -148,9 +148,9 @@ namespace Alnelia.ServerSide.DAL
         /// Returns the listing's live industry ids as a comma-separated string and, through the out
         /// parameter, their industry names in the same order. With no rows both come back empty.
         /// </summary>
-        public string GetExpectIndustrys(int jobId, out string cityNames)
+        public string GetExpectIndustrys(int jobId, out string industryNames)
         {
-            cityNames = string.Empty;
+            industryNames = string.Empty;
             StringBuilder builder;
             Alnelia.ServerSide.Model.ExpectIndustry model = null;
             builder = new StringBuilder();
@@ -172,10 +172,10 @@ namespace Alnelia.ServerSide.DAL
                     // Every value gets a trailing comma, e.g. ids 2 and 5 build "2,5,", which the
                     // trim at the end turns into "2,5".
                     ids += model.IndustryId + ",";
-                    cityNames += model.IndustryName + ",";
+                    industryNames += model.IndustryName + ",";
                 }
             }
-            cityNames = cityNames.TrimEnd(new char[] { ',' });
+            industryNames = industryNames.TrimEnd(new char[] { ',' });
             return ids.TrimEnd(new char[] { ',' });
         }
 

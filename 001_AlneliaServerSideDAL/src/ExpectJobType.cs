@@ -96,7 +96,7 @@ namespace Alnelia.ServerSide.DAL
         /// <summary>
         /// 得到一个对象实体
         /// </summary>
-        private Alnelia.ServerSide.Model.ExpectJobType FillExpectCity(SqlDataReader dataReader)
+        private Alnelia.ServerSide.Model.ExpectJobType FillExpectJobType(SqlDataReader dataReader)
         {
             // Base columns are filled first, then the joined job type name, read only when the
             // query returned that column, as GetModel's query does not.
@@ -167,7 +167,7 @@ namespace Alnelia.ServerSide.DAL
             {
                 while (dataReader.Read())
                 {
-                    model = FillExpectCity(dataReader);
+                    model = FillExpectJobType(dataReader);
                     // Every value gets a trailing comma, e.g. ids 1 and 4 build "1,4,", which the
                     // trim at the end turns into "1,4".
                     ids += model.JobTypeId + ",";

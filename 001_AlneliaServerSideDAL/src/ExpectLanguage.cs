@@ -69,7 +69,7 @@ namespace Alnelia.ServerSide.DAL
         /// Hard delete of every row whose RelationId equals the given value, soft-deleted rows
         /// included. No row count is returned, so deleting nothing goes unreported.
         /// </summary>
-        public void DeleteWithJobId(int userInfoId)
+        public void DeleteWithRelationId(int userInfoId)
         {
             StringBuilder strSql = new StringBuilder();
             strSql.Append("delete ExpectLanguage  ");

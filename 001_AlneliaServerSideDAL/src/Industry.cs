@@ -112,10 +112,10 @@ namespace Alnelia.ServerSide.DAL
             {
                 while (dataReader.Read())
                 {
-                    var identify = FillModel(dataReader);
+                    var industry = FillModel(dataReader);
                     // FillModel always returns a new object, so this check never skips a row.
-                    if (identify != null)
-                        list.Add(identify);
+                    if (industry != null)
+                        list.Add(industry);
                 }
             }
 
@@ -152,9 +152,9 @@ namespace Alnelia.ServerSide.DAL
             {
                 while (dataReader.Read())
                 {
-                    var identify = FillModel(dataReader);
-                    if (identify != null)
-                        list.Add(identify);
+                    var industry = FillModel(dataReader);
+                    if (industry != null)
+                        list.Add(industry);
                 }
             }
 
@@ -181,9 +181,9 @@ namespace Alnelia.ServerSide.DAL
             {
                 while (dataReader.Read())
                 {
-                    var identify = FillModel(dataReader);
-                    if (identify != null)
-                        list.Add(identify);
+                    var industry = FillModel(dataReader);
+                    if (industry != null)
+                        list.Add(industry);
                 }
             }
 

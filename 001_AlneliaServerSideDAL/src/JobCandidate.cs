@@ -73,7 +73,7 @@ namespace Alnelia.ServerSide.DAL
 					new SqlParameter("@JobId", SqlDbType.Int,4)};
             parameters[0].Value = jobId;
 
-            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, sqlString.ToString(), parameters))
+            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, sqlString, parameters))
             {
                 while (dataReader.Read())
                 {
@@ -136,7 +136,7 @@ namespace Alnelia.ServerSide.DAL
 					new SqlParameter("@UserInfoId", SqlDbType.Int,4)};
             parameters[0].Value = userInfoId;
 
-            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, sqlString.ToString(), parameters))
+            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, sqlString, parameters))
             {
                 while (dataReader.Read())
                 {

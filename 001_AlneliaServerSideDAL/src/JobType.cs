@@ -107,9 +107,9 @@ namespace Alnelia.ServerSide.DAL
             {
                 while (dataReader.Read())
                 {
-                    var identify = FillModel(dataReader);
-                    if (identify != null)
-                        list.Add(identify);
+                    var jobType = FillModel(dataReader);
+                    if (jobType != null)
+                        list.Add(jobType);
                 }
             }
 
@@ -135,9 +135,9 @@ namespace Alnelia.ServerSide.DAL
             {
                 while (dataReader.Read())
                 {
-                    var identify = FillModel(dataReader);
-                    if (identify != null)
-                        list.Add(identify);
+                    var jobType = FillModel(dataReader);
+                    if (jobType != null)
+                        list.Add(jobType);
                 }
             }
 

@@ -265,7 +265,7 @@ namespace Alnelia.ServerSide.DAL
 					new SqlParameter("@BaseInfoId",SqlDbType.Int,4)
 			};
             parameters[0].Value = BaseInfoId;
-            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, strSqlBase.ToString(), parameters))
+            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, strSqlBase, parameters))
             {
                 // ROW is an extra column that FillModel does not map, which its column checks
                 // allow.

@@ -28,14 +28,14 @@ namespace  Alnelia.ServerSide.DAL
 		{
             using (DataContext context = new DataContext(ConnectString.Alnelia))
             {
-                Table<Alnelia.ServerSide.Model.RecommendTalent> _RecommendTalent = context.GetTable<Alnelia.ServerSide.Model.RecommendTalent>();
+                Table<Alnelia.ServerSide.Model.RecommendTalent> talents = context.GetTable<Alnelia.ServerSide.Model.RecommendTalent>();
                 // Only the first match is removed, even if several rows share this TalentPoolId.
                 // Having no match is silently ignored.
-                var talent = _RecommendTalent.Where(m => m.TalentPoolId == talentPoolId).FirstOrDefault();
+                var talent = talents.Where(m => m.TalentPoolId == talentPoolId).FirstOrDefault();
                 
                 if (talent != null)
                 {
-                    _RecommendTalent.DeleteOnSubmit(talent);
+                    talents.DeleteOnSubmit(talent);
                     context.SubmitChanges();
                 }
             }

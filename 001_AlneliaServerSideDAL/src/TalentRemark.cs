@@ -188,7 +188,7 @@ namespace Alnelia.ServerSide.DAL
 					new SqlParameter("@TalentId", SqlDbType.Int,4)	};
             parameters[0].Value = talentId;
 
-            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, strSql.ToString(), parameters))
+            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, strSql, parameters))
             {
                 // The extra ROW column is ignored because FillModel reads columns by name.
                 while (dataReader.Read())

@@ -283,7 +283,7 @@ namespace Alnelia.ServerSide.DAL
             SqlParameter[] param = { 
 				new SqlParameter("@BaseInfoId", SqlDbType.Int, 4)};
             param[0].Value = BaseInfoId;
-            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, sql.ToString(), param))
+            using (SqlDataReader dataReader = SqlHelper.ExecuteReader(ConnectString.Alnelia, CommandType.Text, sql, param))
             {
                 while (dataReader.Read())
                 {

@@ -135,7 +135,7 @@ namespace Alnelia.ServerSide.BLL
         {
             if (!string.IsNullOrEmpty(expectLanguageIds))
             {
-                expLanDal.DeleteWithJobId(userInfoId);
+                expLanDal.DeleteWithRelationId(userInfoId);
                 string[] expLanIds = expectLanguageIds.Split(new string[1] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 for (int i = 0; i < expLanIds.Count(); i++)
                 {
