@@ -33,13 +33,13 @@ namespace Alnelia.ServerSide.BLL
         /// <summary>
         /// 通过id删除
         /// </summary>
-        /// <param name="appraiseId"></param>
-        public void Delete(int appraiseId)
+        /// <param name="applyJobId"></param>
+        public void Delete(int applyJobId)
         {
             // Runs inside AspectF so that behaviour configured on Define applies to the delete.
             AspectF.Define.Do(() =>
                 {
-                    dal.Delete(appraiseId);
+                    dal.Delete(applyJobId);
                 });
         }
 
@@ -63,16 +63,16 @@ namespace Alnelia.ServerSide.BLL
         /// <summary>
         /// 更新
         /// </summary>
-        /// <param name="appraiseId">标示</param>
+        /// <param name="applyJobId">标示</param>
         /// <param name="status">状态</param>
-        public void UpdateStatus(int appraiseId, int status) 
+        public void UpdateStatus(int applyJobId, int status) 
         {
             // Reads the current row and writes it back with only Status changed, so every other
             // column keeps its stored value.
             AspectF.Define
                 .Do(() => 
                 {
-                    var model = dal.GetModel(appraiseId);
+                    var model = dal.GetModel(applyJobId);
                     model.Status = status;
                     dal.Update(model);
                 });

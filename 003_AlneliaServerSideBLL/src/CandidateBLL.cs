@@ -251,11 +251,11 @@ namespace Alnelia.ServerSide.BLL
             // Reads up to 999 rows in one page; a candidate with more rows than that leaves the
             // extra rows unnumbered.
             var list = wDal.GetWorkExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndTime).ThenByDescending(m => m.StartTime).ToList();
+            var ordered = list.list.OrderByDescending(p => p.EndTime).ThenByDescending(m => m.StartTime).ToList();
             // Numbers rows 1, 2, 3… latest end first, then latest start, saving each row separately.
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
-                var item = mlist[i];
+                var item = ordered[i];
                 item.Order = i + 1;
                 wDal.Update(item);
             }
@@ -382,10 +382,10 @@ namespace Alnelia.ServerSide.BLL
             // Same renumbering as for work rows, using up to 999 rows and writing to the Order
             // field.
             var list = expDal.GetEducationExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndDate).ThenByDescending(m => m.StartDate).ToList();
+            var ordered = list.list.OrderByDescending(p => p.EndDate).ThenByDescending(m => m.StartDate).ToList();
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
-                var item = mlist[i];
+                var item = ordered[i];
                 item.Order = i + 1;
                 expDal.Update(item);
             }
@@ -544,10 +544,10 @@ namespace Alnelia.ServerSide.BLL
         {
             // Project rows are numbered through OrderNo, not Order, again reading up to 999 rows.
             var list = peDal.GetProjectExperienceWithBaseInfoId(1, 999, baseInfoId);
-            var mlist = list.list.OrderByDescending(p => p.EndTime).ThenByDescending(m => m.StartTime).ToList();
+            var ordered = list.list.OrderByDescending(p => p.EndTime).ThenByDescending(m => m.StartTime).ToList();
             for (int i = 0; i <= list.list.Count - 1; i++)
             {
-                var item = mlist[i];
+                var item = ordered[i];
                 item.OrderNo = i + 1;
                 peDal.Update(item);
             }

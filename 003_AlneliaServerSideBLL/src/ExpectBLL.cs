@@ -148,15 +148,15 @@ namespace Alnelia.ServerSide.BLL
         /// <summary>
         /// Each comma-separated entry is parsed as an int salary value. Order is kept in OrderNo.
         /// </summary>
-        public void SaveExpectSalary(int jobId, string expectJobTypeIds)
+        public void SaveExpectSalary(int jobId, string expectSalaries)
         {
-            if (!string.IsNullOrEmpty(expectJobTypeIds))
+            if (!string.IsNullOrEmpty(expectSalaries))
             {
                 expSalaryDal.DeleteWithRelationId(jobId);
-                string[] expJobTypes = expectJobTypeIds.Split(new string[1] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                for (int i = 0; i < expJobTypes.Count(); i++)
+                string[] salaries = expectSalaries.Split(new string[1] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < salaries.Count(); i++)
                 {
-                    ExpectSalary es = new ExpectSalary() { RelationId = jobId, Salary = int.Parse(expJobTypes[i]), OrderNo = i + 1 };
+                    ExpectSalary es = new ExpectSalary() { RelationId = jobId, Salary = int.Parse(salaries[i]), OrderNo = i + 1 };
                     expSalaryDal.Add(es);
                 }
             }
@@ -166,15 +166,15 @@ namespace Alnelia.ServerSide.BLL
         /// Skill entries are stored as raw text and are not parsed or trimmed, so " Java" keeps its
         /// leading space.
         /// </summary>
-        public void SaveExpectSkill(int jobId, string expectJobTypeIds)
+        public void SaveExpectSkill(int jobId, string expectSkills)
         {
-            if (!string.IsNullOrEmpty(expectJobTypeIds))
+            if (!string.IsNullOrEmpty(expectSkills))
             {
                 expSkillDal.DeleteWithRelationId(jobId);
-                string[] expJobTypes = expectJobTypeIds.Split(new string[1] { "," }, StringSplitOptions.RemoveEmptyEntries);
-                for (int i = 0; i < expJobTypes.Count(); i++)
+                string[] skills = expectSkills.Split(new string[1] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                for (int i = 0; i < skills.Count(); i++)
                 {
-                    ExpectSkill ek = new ExpectSkill() { RelationId = jobId, SkillName = expJobTypes[i], OrderNo = i + 1 };
+                    ExpectSkill ek = new ExpectSkill() { RelationId = jobId, SkillName = skills[i], OrderNo = i + 1 };
                     expSkillDal.Add(ek);
                 }
             }

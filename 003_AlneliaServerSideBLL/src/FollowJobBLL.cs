@@ -32,10 +32,10 @@ namespace Alnelia.ServerSide.BLL
         /// <summary>
         /// 删除一条数据
         /// </summary>
-        public void Delete(int appraiseId)
+        public void Delete(int followJobId)
         {
             AspectF.Define.Do(() => {
-                dal.Delete(appraiseId);
+                dal.Delete(followJobId);
             }, null, false, 300);
         }
         #endregion

@@ -41,10 +41,10 @@ namespace Alnelia.ServerSide.BLL
         /// <summary>
         /// Looks up a registration by its primary key through dal.GetModel.
         /// </summary>
-        public Alnelia.ServerSide.Model.JPushRegister Get(int talentId)
+        public Alnelia.ServerSide.Model.JPushRegister Get(int jPushRegisterId)
         {
             return AspectF.Define.Return<Model.JPushRegister>(() => {
-                return dal.GetModel(talentId);
+                return dal.GetModel(jPushRegisterId);
             }, null, false, 300);
         }
 
@@ -55,8 +55,7 @@ namespace Alnelia.ServerSide.BLL
         /// <returns></returns>
         public List<JPushRegister> GetList(int userInfoId)
         {
-            List<JPushRegister> jpList = dal.GetList(userInfoId);
-            return jpList;
+            return dal.GetList(userInfoId);
         }
 
     }

@@ -100,8 +100,7 @@ namespace Alnelia.ServerSide.BLL
         {
             model.Status = 1;
             model.CreateTime = DateTime.Now;
-            int id = dal.Add(model);
-            return id;
+            return dal.Add(model);
         }
 
         /// <summary>
@@ -151,7 +150,7 @@ namespace Alnelia.ServerSide.BLL
                 }
                 // Education is stored as an int and mapped to its EducationEnum description for
                 // display.
-                job.EducationName = EnumHelper.GetEnumDescription((EducationEnum)Enum.ToObject(typeof(EducationEnum), job.Education));
+                job.EducationName = EnumHelper.GetEnumDescription((EducationEnum)job.Education);
                 // Page 1 with size 9999 fetches effectively all recommendations, so the Interview
                 // and Offer counts cover only the first 9999.
                 BaseStandardModelItem<JobCandidate> canList = this.canDal.GetJobCandidateWithJobId(1, 9999, job.JobId);

@@ -28,10 +28,10 @@ namespace Alnelia.ServerSide.BLL
         /// <summary>
         /// 根据id获取一条数据
         /// </summary>
-        public Model.ShareCard GetModel(int baseId)
+        public Model.ShareCard GetModel(int shareId)
         {
             return AspectF.Define.Return<Model.ShareCard>(() => {
-                return dal.GetModel(baseId);
+                return dal.GetModel(shareId);
             }, null, false, 300);
         }
         #endregion

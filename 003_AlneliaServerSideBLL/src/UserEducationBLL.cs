@@ -8,9 +8,9 @@ namespace Alnelia.ServerSide.BLL
     {
         readonly DAL.UserEducation dal = new DAL.UserEducation();
 
-        public void Delete(int userCompanyId)
+        public void Delete(int userEducationId)
         {
-            dal.Delete(userCompanyId);
+            dal.Delete(userEducationId);
         }
 
         /// <summary>

@@ -93,26 +93,24 @@ namespace Alnelia.ServerSide.BLL
                 userInfo.UserRole = model.UserRole;
                 userInfo.CreateTime = DateTime.Now;
                 int result = dal.Add(userInfo);
-                #region new code
-                Users userInf = userdal.GetModel(model.UserId);
+                Users user = userdal.GetModel(model.UserId);
                 var userCompany = new UserCompany();
-                userCompany.CompanyName =userInf.CompanyName;
-                userCompany.Position = userInf.Position;
+                userCompany.CompanyName =user.CompanyName;
+                userCompany.Position = user.Position;
                 userCompany.OrderNo = 1;
                 userCompany.UserId = model.UserId;
                 ucDal.Add(userCompany);
-                #endregion
                 return result;
             }
-            UserInfo model2 = dal.GetModel(model.UserInfoId);
-            if (model2 == null)
+            UserInfo existing = dal.GetModel(model.UserInfoId);
+            if (existing == null)
             {
                 throw new Exception("该角色不存在");
             }
-            model2.UserRole = model.UserRole;
-            model2.ModifyTime = DateTime.Now;
-            dal.Update(model2);
-            return model2.UserInfoId;
+            existing.UserRole = model.UserRole;
+            existing.ModifyTime = DateTime.Now;
+            dal.Update(existing);
+            return existing.UserInfoId;
         }
 
         public UserInfo GetModel(string phone, string password)

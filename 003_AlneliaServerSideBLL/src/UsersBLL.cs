@@ -64,8 +64,7 @@ namespace Alnelia.ServerSide.BLL
                         {
                             model.Telephone = model.Phone;
                         }
-                        int userId = dal.Add(model);
-                        return userId;
+                        return dal.Add(model);
                     });
                     result.returncode = 0;
                     result.message = string.Empty;
